@@ -60,6 +60,7 @@ namespace WelreVex
 		private System.Windows.Forms.ToolStripMenuItem deleteToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem removeAllDevicesToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem userGuideToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem m_menuItemSettings;
 
 
 		public CConfiguratorMainForm(Settings settings)
@@ -172,6 +173,11 @@ namespace WelreVex
 			// Call the share About Box
 			AboutBox ab = new AboutBox();
 			ab.Show();
+		}
+
+		private void m_menuItemSettings_Click(object sender, System.EventArgs e)
+		{
+			new SettingsForm(_settings).ShowDialog();
 		}
 
 		private void m_menuItemExit_Click(object sender, System.EventArgs e)
@@ -684,9 +690,25 @@ namespace WelreVex
 
 				if (iResult == DialogResult.OK )
 				{
+                    // A changed terminal ID moves the device to the new key, as AddDevice puts it.
+                    // An ID that another device holds is refused, and the device stays as it was.
+                    string strOldTerminalID = oDevice.TerminalID;
+                    oDevice.TerminalID = dialog.TerminalID;
+                    if (strOldTerminalID != oDevice.TerminalID)
+                    {
+                        if (!AddDevice(oDevice, true))
+                        {
+                            oDevice.TerminalID = strOldTerminalID;
+                            return;
+                        }
+                        this.m_ATMPOSDevices.m_mapDevices.Remove(strOldTerminalID);
+                        m_ctlDevicesTree.Nodes[0].Nodes.RemoveByKey(strOldTerminalID);
+                        m_ctlDevicesTree.SelectedNode = m_ctlDevicesTree.Nodes[0].Nodes[oDevice.TerminalID];
+                        oDevice.BVMSDeviceTerminal.Id = oDevice.TerminalID;
+                        oDevice.BVMSDeviceTerminal.Name = "POS Input " + oDevice.TerminalID;
+                    }
 				    oDevice.IPAddress = dialog.IPAddress;
                     oDevice.ATMPOSListener.TcpPort = dialog.ListenerPort;
-                    oDevice.TerminalID = dialog.TerminalID;
                     UpdateUI();
 					TheChangesShouldBeSaved( true );
 				}
@@ -737,6 +759,7 @@ namespace WelreVex
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CConfiguratorMainForm));
             this.m_menuItemLoad = new System.Windows.Forms.ToolStripMenuItem();
             this.m_menuItemSave = new System.Windows.Forms.ToolStripMenuItem();
+            this.m_menuItemSettings = new System.Windows.Forms.ToolStripMenuItem();
             this.m_menuItemExit = new System.Windows.Forms.ToolStripMenuItem();
             this.m_menuItemAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.userGuideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -785,6 +808,7 @@ namespace WelreVex
             CMenuItemFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_menuItemLoad,
             this.m_menuItemSave,
+            this.m_menuItemSettings,
             this.m_menuItemExit});
             CMenuItemFile.Name = "CMenuItemFile";
             CMenuItemFile.Size = new System.Drawing.Size(37, 20);
@@ -804,6 +828,13 @@ namespace WelreVex
             this.m_menuItemSave.Size = new System.Drawing.Size(177, 22);
             this.m_menuItemSave.Text = "Save Configuration";
             this.m_menuItemSave.Click += new System.EventHandler(this.m_menuItemSave_Click);
+            // 
+            // m_menuItemSettings
+            // 
+            this.m_menuItemSettings.Name = "m_menuItemSettings";
+            this.m_menuItemSettings.Size = new System.Drawing.Size(177, 22);
+            this.m_menuItemSettings.Text = "Settings...";
+            this.m_menuItemSettings.Click += new System.EventHandler(this.m_menuItemSettings_Click);
             // 
             // m_menuItemExit
             // 
