@@ -643,6 +643,8 @@ namespace WelreVex
             {
                 node.Remove();
             }
+            if (m_ctlDevicesTree.SelectedNode == null)
+                m_ctlDevicesTree.SelectedNode = m_ctlDevicesTree.Nodes[0];
 
             this.UpdateUI();
             this.TheChangesShouldBeSaved(true);

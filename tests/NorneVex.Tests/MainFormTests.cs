@@ -159,6 +159,7 @@ namespace NorneVex.Tests
                 Assert.Equal(new[] { "ATM/POS Device: 5" }, Ui.Nodes(oForm));
                 Ui.Answer(() => Ui.Press(oForm, "Delete ATM/POS Device"), Ui.Say("Are you sure you want to remove device 5?", "Yes"));
                 Assert.Empty(Ui.Nodes(oForm));
+                Assert.True(Ui.Find(oForm, "m_ctlDefaultPropertiesGroup").Visible);
             }
         }
 
@@ -173,6 +174,7 @@ namespace NorneVex.Tests
                 Ui.Answer(() => Ui.Menu(oForm, "Devices...", "Remove All..."),
                     Ui.Say("Are you sure you want to remove all devices from current configuration?", "Yes"));
                 Assert.Empty(Ui.Nodes(oForm));
+                Assert.True(Ui.Find(oForm, "m_ctlDefaultPropertiesGroup").Visible);
             }
         }
 
