@@ -62,7 +62,7 @@ namespace WelreVex
         {
             foreach (XmlAttribute oAttr in oNode.Attributes)
             {
-                switch (oAttr.Name.ToLower())
+                switch (oAttr.Name.ToLowerInvariant())
                 {
                     case "terminalid":
                         m_DefaultTerminalID = oAttr.Value;
@@ -150,7 +150,7 @@ namespace WelreVex
         {
             foreach (XmlAttribute oAttr in oNode.Attributes)
             {
-                switch (oAttr.Name.ToLower())
+                switch (oAttr.Name.ToLowerInvariant())
                 {
                     case "ipaddress":
                         m_IPAddress = oAttr.Value;

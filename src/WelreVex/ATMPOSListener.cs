@@ -60,7 +60,7 @@ namespace WelreVex
                 // Names match without regard to case, and unknown attributes are ignored. An
                 // attribute that is absent keeps the field's current value, so loading into a
                 // reused instance does not clear it.
-                switch (oAttrib.Name.ToLower())
+                switch (oAttrib.Name.ToLowerInvariant())
                 {
                     case "tcpport":
                         {

@@ -50,7 +50,7 @@ namespace WelreVex
             {
                 // Names match without regard to case, so "TCPPORT" also loads. Unknown attributes
                 // are ignored, and if a name repeats, the last value wins.
-                switch (oAttrib.Name.ToLower())
+                switch (oAttrib.Name.ToLowerInvariant())
                 {
                     case "tcpport":
                         {

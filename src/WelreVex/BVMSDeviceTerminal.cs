@@ -49,7 +49,7 @@ namespace WelreVex
         {
             foreach (XmlAttribute attr in oNode.Attributes)
             {
-                switch (attr.Name.ToLower())
+                switch (attr.Name.ToLowerInvariant())
                 {
                     case "id":
                         m_Id = attr.Value;

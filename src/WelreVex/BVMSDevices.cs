@@ -101,9 +101,9 @@ namespace WelreVex
         {
             foreach (XmlAttribute attr in oNode.Attributes)
             {
-                // ToLower uses the current culture, so the lowercase case labels must stay plain
-                // ASCII.
-                switch (attr.Name.ToLower())
+                // ToLowerInvariant lowers the same under every culture, so the lowercase case labels
+                // must stay plain ASCII.
+                switch (attr.Name.ToLowerInvariant())
                 {
                     case "connectionport": m_ConnectionPort = attr.Value; break;
                     case "txtobrdport": m_TxToBrdPort = attr.Value; break;

@@ -297,7 +297,13 @@ namespace WelreVex
                         {
                             ATMPOSDevice oNewDevice = new ATMPOSDevice();
                             oNewDevice.Load(child);
-                            // A repeated TerminalID in the file makes Add throw ArgumentException.
+                            // A repeated TerminalID makes the file invalid; the load fails with no devices.
+                            if (this.m_ATMPOSDevices.m_mapDevices.ContainsKey(oNewDevice.TerminalID))
+                            {
+                                this.m_ATMPOSDevices.m_mapDevices.Clear();
+                                MessageBox.Show( @"Config file invalid or invalid file format", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return false;
+                            }
                             this.m_ATMPOSDevices.m_mapDevices.Add(oNewDevice.TerminalID, oNewDevice);
                         }
                         else if (child.Name.ToLower() == "brd")
@@ -458,8 +464,8 @@ namespace WelreVex
 
 			// test to see if we have Read-Only set
 			var attr = FileAttributes.ReadOnly;  
-			// A file that no longer exists makes GetAttributes throw.
-			if( !( m_strOpenedFileName.Length == 0 ) ) // if "new file", skip this
+			// A file that no longer exists goes through the save dialog, as a new one does.
+			if( !( m_strOpenedFileName.Length == 0 ) && File.Exists( m_strOpenedFileName ) ) // if "new file", skip this
 				attr = FileAttributes.ReadOnly & File.GetAttributes( m_strOpenedFileName );
 			
 			bool bRet = true;
@@ -489,6 +495,8 @@ namespace WelreVex
 				// An empty name leaves bRet true, so the loop ends without writing.
 				if (strFileName.Length != 0)
 					bRet = SaveConfiguration( strFileName );
+				// A file that could not be written is not tried again: the next pass asks for another.
+				attr = FileAttributes.ReadOnly;
 			}	
 			while( bRet == false );
 			return strRes;
@@ -510,7 +518,7 @@ namespace WelreVex
 			{
 				templateCmments.Load( strCommentsPath );
 			}
-			catch (XmlException ) {}
+			catch (Exception ) {}
 			
 			XmlComment comment;
 			try

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -57,6 +58,13 @@ namespace NorneVex.Tests
                 Assert.Equal("192.0.2.9", Ui.Find(oForm, "m_label_BVMSIPAddress").Text);
                 Ui.Select(oForm, "4");
                 Assert.Equal(new[] { "10.0.0.4", "7004", "4" }, Ui.DevicePanel(oForm));
+
+                // A terminal ID that stands twice makes the file invalid.
+                string strTwice = Path.Combine(Path.GetDirectoryName(strOther), "Twice.xml");
+                File.WriteAllText(strTwice, "<Service><Atm TerminalId='3'/><Atm TerminalId='3'/></Service>");
+                Ui.Answer(() => Ui.Menu(oForm, "File", "Load Configuration"),
+                    Ui.ChooseFile(strTwice, "Open"), Ui.Say("Config file invalid or invalid file format", "OK"));
+                Assert.Empty(Ui.Nodes(oForm));
             }
         }
 
@@ -79,6 +87,29 @@ namespace NorneVex.Tests
             for (int i = 0; i < 100 && !File.Exists(strLog); i++)
                 Thread.Sleep(50);
             Assert.Equal("AtmPosService", File.ReadAllText(strLog).Trim());
+
+            // Without the comments file no comment is written. An opened file that cannot be
+            // written (immutable) goes to the save dialog after the error, a removed one at once.
+            File.Delete(Path.Combine(strFolder, "Service-Comments.xml"));
+            string strService = Path.Combine(strFolder, "Service.xml");
+            using (CConfiguratorMainForm oForm = Ui.Open(new Settings()))
+            {
+                Process.Start("chattr", "+i \"" + strService + "\"").WaitForExit();
+                try
+                {
+                    oForm.AddDevice(new ATMPOSDevice { TerminalID = "3" }, false);
+                    Ui.Answer(() => Ui.Menu(oForm, "File", "Save Configuration"),
+                        f => { Assert.Equal("Error saving file", f.Text); Ui.Press(f, "OK"); }, Ui.ChooseFile(Path.Combine(strFolder, "New.xml"), "Save"));
+                }
+                finally
+                {
+                    Process.Start("chattr", "-i \"" + strService + "\"").WaitForExit();
+                }
+                File.Delete(Path.Combine(strFolder, "New.xml"));
+                oForm.AddDevice(new ATMPOSDevice { TerminalID = "4" }, false);
+                Ui.Answer(() => Ui.Menu(oForm, "File", "Save Configuration"), Ui.ChooseFile(Path.Combine(strFolder, "Other.xml"), "Save"));
+            }
+            Assert.Equal("Service", Ui.Xml(Path.Combine(strFolder, "Other.xml")).ChildNodes[1].Name);
         }
 
         [Fact]
