@@ -41,11 +41,11 @@ namespace WelreVex
 
 		private System.Windows.Forms.ToolStripMenuItem 		m_menuItemLoad;
 		private System.Windows.Forms.ContextMenuStrip 		m_menuContextRoot;
-		private System.Windows.Forms.ToolStripMenuItem 		m_menuContextRootItemAddRecorder;
+		private System.Windows.Forms.ToolStripMenuItem 		m_menuContextRootItemAddDevice;
 		private System.Windows.Forms.ToolStripMenuItem 		m_menuContextRootItemRemoveAll;
 		private System.Windows.Forms.Button 				m_button_DeleteATMPOSDevice;
 		private System.Windows.Forms.Label 				m_label_DevicePort;
-		private System.Windows.Forms.ToolStripMenuItem 		m_menuContextConfigureRecorder;
+		private System.Windows.Forms.ToolStripMenuItem 		m_menuContextConfigureDevice;
 		private System.Windows.Forms.GroupBox 			m_ctlDefaultPropertiesGroup;
 		public  System.Windows.Forms.TreeView 			m_ctlAllDeviceInfoTree;
 		private System.Windows.Forms.Label 				m_label_BVMSIPAddress;
@@ -185,7 +185,7 @@ namespace WelreVex
 			this.Close();
 		}
 
-		private void m_treeRecorders_AfterSelect(object sender, TreeViewEventArgs args)
+		private void m_ctlDevicesTree_AfterSelect(object sender, TreeViewEventArgs args)
 		{
 			// To add a context menu to the top node, we must first get the reference to the 
 			// node since the nodes[0] is NULL until this function gets called for the first non root node.
@@ -456,7 +456,7 @@ namespace WelreVex
 
 		private DialogResult SaveConfigurationDialog()
 		{
-			DialogResult strRes = DialogResult.OK;
+			DialogResult iResult = DialogResult.OK;
 
 			// here, select the name if the file to save
 			// for example, " Untitled" if this is a new file
@@ -484,12 +484,12 @@ namespace WelreVex
 					fileDlg.CheckPathExists = true;
 					fileDlg.OverwritePrompt = true;
 
-					strRes = fileDlg.ShowDialog();
-					if( strRes == DialogResult.OK )
+					iResult = fileDlg.ShowDialog();
+					if( iResult == DialogResult.OK )
 						strFileName = fileDlg.FileName;
 				}
 
-				if( strRes == DialogResult.Cancel )
+				if( iResult == DialogResult.Cancel )
 					break;
 
 				// An empty name leaves bRet true, so the loop ends without writing.
@@ -499,7 +499,7 @@ namespace WelreVex
 				attr = FileAttributes.ReadOnly;
 			}	
 			while( bRet == false );
-			return strRes;
+			return iResult;
 		}
 
 		private bool SaveConfiguration( string strFileName )
@@ -512,11 +512,11 @@ namespace WelreVex
 			// Insert comment from Service-Comments.xml
 			String strCommentsPath;
 			strCommentsPath = "Service-Comments.xml";
-			XmlDocument templateCmments = new XmlDocument();
-			templateCmments.XmlResolver = null;
+			XmlDocument templateComments = new XmlDocument();
+			templateComments.XmlResolver = null;
 			try
 			{
-				templateCmments.Load( strCommentsPath );
+				templateComments.Load( strCommentsPath );
 			}
 			catch (Exception ) {}
 			
@@ -526,7 +526,7 @@ namespace WelreVex
 				// The first node of the template supplies the comment text. If it has no value, or
 				// CreateComment rejects it, the exception is swallowed and the file is written
 				// without a comment.
-				comment = doc.CreateComment(templateCmments.FirstChild.Value.ToString());
+				comment = doc.CreateComment(templateComments.FirstChild.Value.ToString());
 				doc.AppendChild(comment);
 			}
 			catch (Exception) {}
@@ -792,8 +792,8 @@ namespace WelreVex
             this.m_ctlDevicesTree = new System.Windows.Forms.TreeView();
             this.m_imageListIcons = new System.Windows.Forms.ImageList(this.components);
             this.m_menuContextRoot = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.m_menuContextRootItemAddRecorder = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_menuContextConfigureRecorder = new System.Windows.Forms.ToolStripMenuItem();
+            this.m_menuContextRootItemAddDevice = new System.Windows.Forms.ToolStripMenuItem();
+            this.m_menuContextConfigureDevice = new System.Windows.Forms.ToolStripMenuItem();
             this.m_menuContextRootItemRemoveAll = new System.Windows.Forms.ToolStripMenuItem();
             this.m_ctlDefaultPropertiesGroup = new System.Windows.Forms.GroupBox();
             this.m_button_ConfigureServerDevice = new System.Windows.Forms.Button();
@@ -1078,7 +1078,7 @@ namespace WelreVex
             this.m_ctlDevicesTree.SelectedImageIndex = 0;
             this.m_ctlDevicesTree.Size = new System.Drawing.Size(305, 413);
             this.m_ctlDevicesTree.TabIndex = 1;
-            this.m_ctlDevicesTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.m_treeRecorders_AfterSelect);
+            this.m_ctlDevicesTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.m_ctlDevicesTree_AfterSelect);
             // 
             // m_imageListIcons
             // 
@@ -1095,25 +1095,25 @@ namespace WelreVex
             // m_menuContextRoot
             // 
             this.m_menuContextRoot.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.m_menuContextRootItemAddRecorder,
-            this.m_menuContextConfigureRecorder,
+            this.m_menuContextRootItemAddDevice,
+            this.m_menuContextConfigureDevice,
             this.m_menuContextRootItemRemoveAll});
             this.m_menuContextRoot.Name = "m_menuContextRoot";
             this.m_menuContextRoot.Size = new System.Drawing.Size(178, 70);
             // 
-            // m_menuContextRootItemAddRecorder
+            // m_menuContextRootItemAddDevice
             // 
-            this.m_menuContextRootItemAddRecorder.Name = "m_menuContextRootItemAddRecorder";
-            this.m_menuContextRootItemAddRecorder.Size = new System.Drawing.Size(177, 22);
-            this.m_menuContextRootItemAddRecorder.Text = "Add Device...";
-            this.m_menuContextRootItemAddRecorder.Click += new System.EventHandler(this.m_menuItemAddATMPOSDevice_Click);
+            this.m_menuContextRootItemAddDevice.Name = "m_menuContextRootItemAddDevice";
+            this.m_menuContextRootItemAddDevice.Size = new System.Drawing.Size(177, 22);
+            this.m_menuContextRootItemAddDevice.Text = "Add Device...";
+            this.m_menuContextRootItemAddDevice.Click += new System.EventHandler(this.m_menuItemAddATMPOSDevice_Click);
             // 
-            // m_menuContextConfigureRecorder
+            // m_menuContextConfigureDevice
             // 
-            this.m_menuContextConfigureRecorder.Name = "m_menuContextConfigureRecorder";
-            this.m_menuContextConfigureRecorder.Size = new System.Drawing.Size(177, 22);
-            this.m_menuContextConfigureRecorder.Text = "Configure Device...";
-            this.m_menuContextConfigureRecorder.Click += new System.EventHandler(this.m_menuItemConfigureATMPOSDevice_Click);
+            this.m_menuContextConfigureDevice.Name = "m_menuContextConfigureDevice";
+            this.m_menuContextConfigureDevice.Size = new System.Drawing.Size(177, 22);
+            this.m_menuContextConfigureDevice.Text = "Configure Device...";
+            this.m_menuContextConfigureDevice.Click += new System.EventHandler(this.m_menuItemConfigureATMPOSDevice_Click);
             // 
             // m_menuContextRootItemRemoveAll
             // 

@@ -55,7 +55,7 @@ namespace WelreVex
             Pattern.Enabled = PatternButton.Checked;
         }
 
-        private void radioButton3_CheckedChanged(object sender, EventArgs e)
+        private void PatternButton_CheckedChanged(object sender, EventArgs e)
         {
             if (sender.GetType() == typeof(RadioButton))
             {
@@ -166,7 +166,7 @@ namespace WelreVex
             this.PatternButton.TabIndex = 6;
             this.PatternButton.Text = "Pattern";
             this.PatternButton.UseVisualStyleBackColor = true;
-            this.PatternButton.CheckedChanged += new System.EventHandler(this.radioButton3_CheckedChanged);
+            this.PatternButton.CheckedChanged += new System.EventHandler(this.PatternButton_CheckedChanged);
             // 
             // TrackIDButton
             // 
