@@ -365,7 +365,7 @@ namespace WelreVex
 			String strPostfix   = ( attr == FileAttributes.ReadOnly ? " (Read Only)" : "" );
 			// Path.GetFileName(@"C:\cfg\Service.xml") gives "Service.xml". Rewriting the title
 			// also drops any unsaved mark.
-			this.Text = "Ixdalin ATM/POS Configurator - " + Path.GetFileName( strFileName ) + strPostfix;
+			this.Text = m_cstrMainFormName + " - " + Path.GetFileName( strFileName ) + strPostfix;
 
 			return true;
 		}
@@ -564,7 +564,7 @@ namespace WelreVex
 			{
 				doc.Save( strFileName );
 				m_strOpenedFileName = strFileName;
-				this.Text = "Ixdalin ATM/POS Configurator - " + Path.GetFileName(m_strOpenedFileName);
+				this.Text = m_cstrMainFormName + " - " + Path.GetFileName(m_strOpenedFileName);
 
                 // The service is restarted only after the file has been written. A restart failure
                 // is reported, but the save still counts as done and the unsaved mark is cleared.
@@ -572,8 +572,7 @@ namespace WelreVex
                 {
                     ProcessStartInfo procInfo = new ProcessStartInfo();
                     procInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                    var pat = "Restart ATMPOS Service.bat";
-                    procInfo.FileName = pat;
+                    procInfo.FileName = "Restart ATMPOS Service.bat";
                     procInfo.Arguments = "AtmPosService";
                     procInfo.UseShellExecute = false;
                     //now start the process using settings just established.
